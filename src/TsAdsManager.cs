@@ -183,3 +183,7 @@ public class TsAdsManager : MonoBehaviour {
 	}
 
 }
+
+public enum AMPosition { Top, Bottom }
+public enum AccountName { JalvaNex, GarleTec, BrameFen, TalriZa, BrataLio, SelvaLin, RenbeBex }
+public enum GameType { Game2D, Game3D }

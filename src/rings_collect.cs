@@ -31,6 +31,8 @@ public class rings_collect : MonoBehaviour {
 
 			if(PlayerPrefs.GetInt("Mode") == 1){
 				
+			// In Derby the rings are the level's coins.
+			PlayerPrefs.SetInt("Coins" + PlayerPrefs.GetInt("CurrentLevel"), GameManager.Instance.rings_collected);
 			// Rings must be named "point (n)" in collection order. After 2 are collected, "point
 			// (3)" is shown. After the last one, nothing is found.
 			if( GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel")).transform.FindChild("point (" + (GameManager.Instance.rings_collected + 1) + ")")){
@@ -67,13 +69,13 @@ public class rings_collect : MonoBehaviour {
 	}
 	
 	void FadeColor(){
-		GameObject.Find("timer").GetComponent<play>().ringMat.color = new Color32(20,20,20,255);
+		GameObject.Find("timer").GetComponent<playDerby>().ringMat.color = new Color32(20,20,20,255);
 		// Invoked by name, so renaming WohiColor breaks the restore one second later.
 		Invoke("WohiColor",1);
 	}
 	
 	void WohiColor(){
-		GameObject.Find("timer").GetComponent<play>().ringMat.color = new Color32(170,170,170,255);
+		GameObject.Find("timer").GetComponent<playDerby>().ringMat.color = new Color32(170,170,170,255);
 	}
 	
 	void FalseIt(){
