@@ -62,6 +62,7 @@ static class Program
 			break;
 		case "status":
 			Console.WriteLine ("scene " + Engine.scene + ", timeScale " + Time.timeScale + ", sound paused " + AudioListener.pause);
+			Console.WriteLine ("kept: " + string.Join (", ", Engine.objects.Where (o => o.transform.parent == null && o.kept).Select (o => o.name)));
 			foreach (var pref in PlayerPrefs.ints) Console.WriteLine ("  " + pref.Key + " = " + pref.Value);
 			break;
 		case "new":
@@ -98,7 +99,6 @@ static class Program
 
 	static void Contact (string command, GameObject self, GameObject other)
 	{
-		if (!self.activeInHierarchy) return;
 		object with = command == "hit" ? (object)new Collision { gameObject = other } : other.GetComponent<Collider> () ?? other.AddComponent<Collider> ();
 		var message = command == "touch" ? "OnTriggerEnter" : command == "leave" ? "OnTriggerExit" : "OnCollisionEnter";
 		foreach (var script in self.parts.OfType<MonoBehaviour> ().ToArray ()) Engine.Call (script, message, with);
@@ -146,6 +146,7 @@ static class Program
 	static string Format (object value)
 	{
 		if (value == null) return "none";
+		if (value is Material) return ((Material)value).name + " " + ((Material)value).color;
 		if (value is UnityEngine.Object) return ((UnityEngine.Object)value).name;
 		if (value is float) return ((float)value).ToString ("0.###");
 		if (value is IEnumerable && !(value is string)) return string.Join (", ", ((IEnumerable)value).Cast<object> ().Select (Format));

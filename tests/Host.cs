@@ -18,4 +18,6 @@ static class Host
 			return output;
 		}
 	}
+
+	public static int Count (string output, string text) { return output.Split (text).Length - 1; }
 }
