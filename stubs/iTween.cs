@@ -3,6 +3,7 @@
 // pingPong, and send oncomplete when a tween that does not loop ends.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -48,18 +49,28 @@ public class iTween : MonoBehaviour
 
 	static float Number (Hashtable args, string key, float otherwise) { return args.ContainsKey (key) ? Convert.ToSingle (args [key]) : otherwise; }
 
+	/// <summary>The Euler angles a rotation tween last set, so the next one goes on from them and not from 0..360.</summary>
+	static readonly Dictionary<Transform, KeyValuePair<Quaternion, Vector3>> eulers = new Dictionary<Transform, KeyValuePair<Quaternion, Vector3>> ();
+
+	Quaternion Rotation { get { return local ? transform.localRotation : transform.rotation; } }
+
 	Vector3 Value {
 		get {
 			if (kind == "scale") return transform.localScale;
 			if (kind == "move") return local ? transform.localPosition : transform.position;
+			KeyValuePair<Quaternion, Vector3> last;
+			if (eulers.TryGetValue (transform, out last) && last.Key.Equals (Rotation)) return last.Value;
 			return local ? transform.localEulerAngles : transform.eulerAngles;
 		}
 		set {
 			if (kind == "scale") transform.localScale = value;
 			else if (kind == "move" && local) transform.localPosition = value;
 			else if (kind == "move") transform.position = value;
-			else if (local) transform.localEulerAngles = value;
-			else transform.eulerAngles = value;
+			else {
+				if (local) transform.localEulerAngles = value;
+				else transform.eulerAngles = value;
+				eulers [transform] = new KeyValuePair<Quaternion, Vector3> (Rotation, value);
+			}
 		}
 	}
 
