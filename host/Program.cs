@@ -2,10 +2,8 @@
 // 30 a second, and reads commands from standard input, one a line, until the input ends.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
@@ -139,7 +137,7 @@ static class Program
 			foreach (var field in type.GetFields ().Where (f => f.DeclaringType != typeof(Component)))
 				Console.WriteLine ("  " + type.Name + "." + field.Name + " = " + Format (field.GetValue (part)));
 			var animation = part as Animation;
-			if (animation != null && animation.playing != null) Console.WriteLine ("  Animation.speed = " + Format (animation [animation.playing].speed));
+			if (animation != null) Console.WriteLine ("  Animation.playing = " + Format (animation.playing) + (animation.playing == null ? "" : "\n  Animation.speed = " + Format (animation [animation.playing].speed)));
 		}
 	}
 

@@ -28,7 +28,6 @@ static class Scenes
 		go.SetActive (active);
 		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3 (0, y, 0);
-		foreach (var part in parts.Where (p => p != typeof(RectTransform))) go.AddComponent (part);
 		return go;
 	}
 

@@ -10,7 +10,7 @@ namespace GoogleMobileAds.Api
 
 	public class AdRequest
 	{
-		public bool childDirected;
+		internal bool childDirected;
 		public class Builder
 		{
 			bool childDirected;

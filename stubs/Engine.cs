@@ -28,17 +28,18 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool active = true, kept;
 
-		public GameObject (string name, params Type[] parts)
+		public GameObject (string name, params Type[] components)
 		{
 			this.name = name;
-			Attach (transform = parts.Contains (typeof(RectTransform)) ? new RectTransform () : new Transform ());
+			Attach (transform = components.Contains (typeof(RectTransform)) ? new RectTransform () : new Transform ());
 			Engine.objects.Add (this);
+			foreach (var type in components.Where (t => t != typeof(RectTransform))) AddComponent (type);
 		}
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive (bool value) { active = value; }
 		public T GetComponent<T> () where T : Component { return components.OfType<T> ().FirstOrDefault (c => !c.destroyed); }
-		public IEnumerable<Component> parts { get { return components.Where (c => !c.destroyed); } }
+		internal IEnumerable<Component> parts { get { return components.Where (c => !c.destroyed); } }
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof(T)); }
 		public Component AddComponent (Type type)
 		{
@@ -87,7 +88,7 @@ namespace UnityEngine
 	public class WaitForSeconds { internal float seconds; public WaitForSeconds (float seconds) { this.seconds = seconds; } }
 
 	/// <summary>Runs the frames: Start, Update, Invoke, coroutines, then destroys and scene loads at the frame's end.</summary>
-	public static class Engine
+	static class Engine
 	{
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour> ();
@@ -235,7 +236,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		public static readonly SortedDictionary<string, int> ints = new SortedDictionary<string, int> ();
+		internal static readonly SortedDictionary<string, int> ints = new SortedDictionary<string, int> ();
 		public static int GetInt (string key) { int v; return ints.TryGetValue (key, out v) ? v : 0; }
 		public static void SetInt (string key, int value) { ints [key] = value; }
 	}
@@ -274,7 +275,7 @@ namespace UnityEngine
 
 	public class Animation : Component
 	{
-		public string playing;
+		internal string playing;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		public AnimationState this [string clip] { get { AnimationState s; if (!states.TryGetValue (clip, out s)) states [clip] = s = new AnimationState (); return s; } }
 		public void Play (string clip) { playing = clip; }
