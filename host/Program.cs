@@ -121,7 +121,6 @@ static class Program
 			Array.Copy (items, array, items.Length);
 			return array;
 		}
-		type = Nullable.GetUnderlyingType (type) ?? type;
 		if (type.IsEnum) return Enum.Parse (type, value);
 		if (type == typeof(GameObject)) return Find (value);
 		if (typeof(Component).IsAssignableFrom (type)) return type == typeof(Transform) ? Find (value).transform : Find (value).parts.First (p => type.IsInstanceOfType (p));
