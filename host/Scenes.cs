@@ -87,7 +87,7 @@ static class Scenes
 		script.filling = Make ("filling", script.loadingMenu, 0, true, "Untagged", typeof(tk2dClippedSprite));
 		script.filling.GetComponent<tk2dClippedSprite> ().ClipRect = new Rect (0, 0, 0, 1);
 		script.locks = Enumerable.Range (1, 10).Select (i => Make ("lock" + i)).ToArray ();
-		script.Levels = Enumerable.Range (1, 8).Select (i => Make ("Page" + i, null, 0, i == 1)).ToArray ();
+		script.Levels = Enumerable.Range (1, 8).Select (i => Make ("Page" + i, null, 0, false)).ToArray ();
 		for (int i = 1; i <= 8; i++) Button ("btnLevel" + i, levels, "btnLevel", i, script.Levels [i - 1]);
 		Button ("Left", levels, "leftBtnFunc");
 		Button ("Right", levels, "rightBtnFunc");

@@ -10,7 +10,7 @@ public class EffectTests
 	public void EffectsPulseSwingSpinTurnAndBlink ()
 	{
 		var output = Host.Run ("new Arrow; add Arrow ArrowEffect; new Button; add Button ButtonEffect; new Ring; add Ring RingMove; new Stage; add Stage StageRotate; new Blink; add Blink tk2dSprite; add Blink BlinkEffect; "
-			+ Frames ("show Arrow; show Button; show Blink", 30) + "wait 1; show Stage; wait 8; show Ring; send Ring AgainMove; wait 2; show Ring");
+			+ Frames ("show Arrow; show Button; show Blink", 40) + "wait 1; show Stage; wait 8; show Ring; send Ring AgainMove; wait 2; show Ring");
 		Assert.Contains ("scale (0.98, 1, 1)", output);
 		Assert.Contains ("Arrow: active True, position (0, 0, 0), euler (0, 0, 0), scale (1, 1, 1)", output);
 		Assert.Contains ("euler (0, 0, 5)", output);
@@ -18,9 +18,9 @@ public class EffectTests
 		Assert.DoesNotContain ("euler (0, 0, 354", output);
 		Assert.Contains ("tk2dSprite.color = RGBA(1, 1, 1, 0)", output);
 		Assert.Contains ("tk2dSprite.color = RGBA(1, 1, 1, 1)", output);
-		Assert.Contains ("Stage: active True, position (0, 0, 0), euler (0, 50, 0)", output);
-		Assert.Contains ("Ring: active True, position (0, 0, 0), euler (0, 0, 89.7)", output);
-		Assert.Contains ("Ring: active True, position (0, 0, 0), euler (0, 0, 71.7)", output);
+		Assert.Contains ("Stage: active True, position (0, 0, 0), euler (0, 58.33, 0)", output);
+		Assert.Contains ("Ring: active True, position (0, 0, 0), euler (0, 0, 92.7)", output);
+		Assert.Contains ("Ring: active True, position (0, 0, 0), euler (0, 0, 74.7)", output);
 	}
 
 	[Fact]

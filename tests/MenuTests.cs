@@ -96,6 +96,13 @@ public class MenuTests
 		Assert.Contains ("Page7: active False", output);
 		Assert.Contains ("Page8: active True", output);
 		Assert.EndsWith ("tk2dButton.enabled = False\n  tk2dSprite.color = RGBA(1, 1, 1, 1)\nRight is disabled\n", output);
+		const string Win = "wait 5.5; touch Model_Sedan finish; wait 2.5; press level_complete_screen/Next; wait 0.1; ";
+		var third = Host.Run (Race + "press btnLevel1; " + Win + "press Right; press btnLevel2; " + Win + "press Right; press btnLevel3; " + Win + "show Page1; show Page2; show Page3; show Left; show Right");
+		Assert.Contains ("Page1: active False", third);
+		Assert.Contains ("Page2: active False", third);
+		Assert.Contains ("Page3: active True", third);
+		Assert.Contains ("Right: active True", third);
+		Assert.DoesNotContain ("tk2dButton.enabled = False", third);
 	}
 
 	[Fact]
