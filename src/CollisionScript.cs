@@ -174,7 +174,7 @@ public class CollisionScript : MonoBehaviour {
 		}
 		// && binds before ||, so the Player tag check applies only to the tunnel tag; hurdle, rock
 		// and gameover end the run on any collider carrying this script.
-		if (other.gameObject.tag == "hurdle" || other.gameObject.tag == "rock" || other.gameObject.tag == "gameover"||other.gameObject.tag == "tunnel" && this.gameObject.tag == "Player") 
+		if (!level_completed && !game_over && (other.gameObject.tag == "hurdle" || other.gameObject.tag == "rock" || other.gameObject.tag == "gameover"||other.gameObject.tag == "tunnel" && this.gameObject.tag == "Player")) 
 		{
 			iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 8f, "time", 0f, "delay", 0f,"easetype" , iTween.EaseType.linear));
 			iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash( "y", 8f, "time", 0f,"delay",0f,"easetype", iTween.EaseType.linear));
@@ -499,8 +499,8 @@ public class CollisionScript : MonoBehaviour {
 	}
 	void OnCollisionEnter(Collision c)
 	{
-		// Hits after the finish cost no stamina.
-		if (!level_completed) {
+		// Hits after the finish or the end of the run cost no stamina.
+		if (!level_completed && !game_over) {
 			if (c.gameObject.tag == "gameover" || c.gameObject.tag == "hurdle" || c.gameObject.tag == "horse1" || c.gameObject.tag == "horse2" || c.gameObject.tag == "horse3" || c.gameObject.tag == "horse4" || c.gameObject.tag == "horse5" || c.gameObject.tag == "horse6" || c.gameObject.tag == "horse7") {
 				if (c.gameObject.tag == "gameover") {
 					// Stamina starts at 1. A gameover hit costs 0.3 and a hurdle or horse costs

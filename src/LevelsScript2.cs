@@ -79,7 +79,7 @@ public class LevelsScript2 : MonoBehaviour
     void Update()
     {
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Application.LoadLevel("menu");
         }

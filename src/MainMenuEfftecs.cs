@@ -28,7 +28,7 @@ public class MainMenuEfftecs : MonoBehaviour {
     void Update()
     {
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Slides the dialog in to local y 0.1; btnNo sends it back to -15.
             iTween.MoveTo(GameObject.Find("Dialog"), iTween.Hash("y", 0.1f, "time", 0.8f, "delay", 0.1f, "islocal", true, "easetype", iTween.EaseType.linear));

@@ -21,7 +21,7 @@ public class ModeSelection : MonoBehaviour
     void Update()
     {
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Application.LoadLevel("menu");
         }

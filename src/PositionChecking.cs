@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PositionChecking : MonoBehaviour {
 
-	private int count;
+	private int count = 1;
 	public tk2dTextMesh pos;
 
 	// Use this for initialization
@@ -12,10 +12,9 @@ public class PositionChecking : MonoBehaviour {
 	void OnTriggerEnter(Collider c) {
 		if(c.gameObject.tag=="horse1" || c.gameObject.tag=="horse2" || c.gameObject.tag=="horse3" || c.gameObject.tag=="horse4" || c.gameObject.tag=="horse5" || c.gameObject.tag=="horse6" || c.gameObject.tag=="horse7") {	
 			count++;
-			count++;
 			if(count==8) {
-				// Each horse adds 2, so after four horses the text shows 8 and this trigger
-				// switches itself off.
+				// count is the player's place: each horse adds 1, so after all seven the text shows
+				// 8 and this trigger switches itself off.
 				pos.text=count.ToString();
 				count=0;
 				gameObject.SetActive(false);

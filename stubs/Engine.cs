@@ -95,6 +95,7 @@ namespace UnityEngine
 		internal static readonly List<Object> destroyQueue = new List<Object> ();
 		internal static readonly List<Timer> invokes = new List<Timer> (), routines = new List<Timer> ();
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
+		internal static HashSet<KeyCode> keysBefore = new HashSet<KeyCode> ();
 		internal static int frameCount;
 		internal static string pendingScene;
 		internal static AsyncOperation pendingLoad;
@@ -125,6 +126,7 @@ namespace UnityEngine
 				routines.Remove (r);
 				Step (r);
 			}
+			keysBefore = new HashSet<KeyCode> (keys);
 			keys.Clear ();
 			foreach (var o in destroyQueue.ToArray ()) Remove (o);
 			destroyQueue.Clear ();
@@ -203,7 +205,8 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static bool GetKey (KeyCode key) { return Engine.keys.Contains (key); }
+		/// <summary>True only in the frame the key goes down, not while it stays held.</summary>
+		public static bool GetKeyDown (KeyCode key) { return Engine.keys.Contains (key) && !Engine.keysBefore.Contains (key); }
 	}
 
 	public enum ScreenOrientation { LandscapeLeft }

@@ -67,6 +67,9 @@ public class MenuTests
 		Assert.Contains ("scene modeselection, timeScale 1, sound paused False\nkept: BgSoundController\n  Mode = 1\nscene menu", output);
 		Assert.Contains ("scene modeselection, timeScale 1, sound paused False\nkept: BgSoundController\n  Mode = 2\nscene horseselection", output);
 		Assert.EndsWith ("scene horseselection\nscene horseselection, timeScale 1, sound paused False\nkept: BgSoundController\n  CurrentLevel = 1\n  Mode = 1\n", output);
+		var held = Host.Run (Play + "key Escape; wait 0.04; key Escape; wait 0.04; key Escape; wait 1; show Dialog");
+		Assert.Equal (2, Host.Count (held, "scene menu"));
+		Assert.Contains ("Dialog: active True, position (0, -15, 0)", held);
 	}
 
 	[Fact]

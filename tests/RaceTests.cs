@@ -111,6 +111,9 @@ public class RaceTests
 		Assert.Contains ("game_over_screen_1: active True, position (0, 0, 0)", output);
 		Assert.Contains ("ads: unity ad shown", output);
 		Assert.Contains ("scene derby, timeScale 0, sound paused True", output);
+		var finished = Host.Run (RaceStarted + "touch Model_Sedan finish; wait 0.5; touch Model_Sedan Hurdle; wait 3; show game_over_screen_1; status");
+		Assert.Contains ("game_over_screen_1: active True, position (0, 15, 0)", finished);
+		Assert.Contains ("  Level = 2\n", finished);
 	}
 
 	[Fact]
@@ -231,11 +234,11 @@ public class RaceTests
 	public void PositionCheckpointShowsThePlace ()
 	{
 		var output = Host.Run (DerbyStarted + "touch PositionChecking OtherHorse1; touch PositionChecking OtherHorse2; touch PositionChecking Model_Sedan; show PosTextMesh; show PositionChecking");
-		Assert.Contains ("tk2dTextMesh.text = 4\n", output);
+		Assert.Contains ("tk2dTextMesh.text = 3\n", output);
 		Assert.Contains ("PositionChecking: active False", output);
-		var four = Host.Run (DerbyStarted + "touch PositionChecking OtherHorse1; touch PositionChecking OtherHorse2; touch PositionChecking OtherHorse3; touch PositionChecking OtherHorse4; show PosTextMesh; show PositionChecking");
-		Assert.Contains ("tk2dTextMesh.text = 8\n", four);
-		Assert.Contains ("PositionChecking: active False", four);
+		var seven = Host.Run (DerbyStarted + "touch PositionChecking OtherHorse1; touch PositionChecking OtherHorse2; touch PositionChecking OtherHorse3; touch PositionChecking OtherHorse4; touch PositionChecking OtherHorse5; touch PositionChecking OtherHorse6; touch PositionChecking OtherHorse7; show PosTextMesh; show PositionChecking");
+		Assert.Contains ("tk2dTextMesh.text = 8\n", seven);
+		Assert.Contains ("PositionChecking: active False", seven);
 	}
 
 	[Fact]
