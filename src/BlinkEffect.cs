@@ -3,7 +3,6 @@ using System.Collections;
 
 public class BlinkEffect : MonoBehaviour {
 
-	float time;
 	// Use this for initialization
 	void Start () {
 		StartCoroutine (blinkEffect ());
@@ -16,11 +15,9 @@ public class BlinkEffect : MonoBehaviour {
 	{
 		// Hidden for a random 0 to 1 second, then shown for another random 0 to 1 second.
 		gameObject.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,0f);
-		time=Random.Range(0.0f,1.0f);
-		yield return new WaitForSeconds(time);
+		yield return new WaitForSeconds(Random.Range(0.0f,1.0f));
 		gameObject.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,1f);
-		time=Random.Range(0.0f,1.0f);
-				yield return new WaitForSeconds(time);
+				yield return new WaitForSeconds(Random.Range(0.0f,1.0f));
 				// A new coroutine starts for each cycle, so the blinking never stops.
 				StartCoroutine (blinkEffect ());
 	}

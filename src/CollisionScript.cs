@@ -63,8 +63,6 @@ public class CollisionScript : MonoBehaviour {
 	public string you = string.Empty;
 	public string yourHorse = string.Empty;
 
-	private float dist;
-	private int distnc;
 
 
 
@@ -431,10 +429,8 @@ public class CollisionScript : MonoBehaviour {
 
 	void Update () 
 	{
-		dist = car.GetComponent<RCCCarControllerV2>().speed;
 		// The cast truncates toward zero, so a speed of 57.9 shows as 57.
-		distnc =(int)dist;
-		distance.text = distnc.ToString ();
+		distance.text = ((int)car.GetComponent<RCCCarControllerV2>().speed).ToString ();
 	}
 
 	public void start_fading()

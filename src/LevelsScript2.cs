@@ -170,8 +170,7 @@ public class LevelsScript2 : MonoBehaviour
         {
             rightCounter++;
             Levels[rightCounter].SetActive(true);
-            int index = rightCounter - 1;
-            Levels[index].SetActive(false);
+            Levels[rightCounter - 1].SetActive(false);
             if (rightCounter == 7)
             {
                 GameObject.Find("Right").GetComponent<tk2dButton>().enabled = false;

@@ -6,10 +6,6 @@ public class ManualCraneController : MonoBehaviour {
     public GameObject arm;
     public GameObject secondArm;
 
-        
-	public ManualCraneController ()
-	{
-	}
 
 	// Use this for initialization
 	void  Start (){}

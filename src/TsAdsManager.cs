@@ -121,19 +121,13 @@ public class TsAdsManager : MonoBehaviour {
 	
 	// For Unity Ads
     public void InitializeUnityAds() {
-		string temp = null;
-        temp = AndroidUnityIDLoc;
-
 		// Unity Ads is set up only where it reports support.
 		if (Advertisement.isSupported) {
-			Advertisement.Initialize (temp);
+			Advertisement.Initialize (AndroidUnityIDLoc);
 		}
 	}
 
     public static void ShowUnityAd() {
-		string temp = null;
-        temp = AndroidUnityIDLoc;
-		
 		// If no Unity ad is ready, the AdMob interstitial is shown instead.
 		if (Advertisement.IsReady()) {
 			Advertisement.Show();
