@@ -160,15 +160,15 @@ public class CollisionScript : MonoBehaviour {
 
 		// Only modes 1 and 2 set a level. Any other mode leaves 0, which neither finish check
 		// accepts.
-		int a = 0;
+		int level = 0;
 		Vector3 fromPos = new Vector3 (134.23f, 200, 357.97f);
 		if(PlayerPrefs.GetInt("Mode") == 1)
 		{
-			a = PlayerPrefs.GetInt ("CurrentLevel");
+			level = PlayerPrefs.GetInt ("CurrentLevel");
 		}
 		else if(PlayerPrefs.GetInt("Mode") == 2)
 		{
-			a = PlayerPrefs.GetInt ("levelConditions");
+			level = PlayerPrefs.GetInt ("levelConditions");
 		}
 		// && binds before ||, so the Player tag check applies only to the tunnel tag; hurdle, rock
 		// and gameover end the run on any collider carrying this script.
@@ -183,11 +183,11 @@ public class CollisionScript : MonoBehaviour {
 		}
 		if (other.gameObject.tag == "finish") 
 		{
-			if (a == 1 || a == 2 || a == 3 || a == 4 || a == 5|| a == 6|| a == 7 || a == 8 || a == 9 || a == 10 || a == 11 || a == 12)
+			if (level == 1 || level == 2 || level == 3 || level == 4 || level == 5|| level == 6|| level == 7 || level == 8 || level == 9 || level == 10 || level == 11 || level == 12)
 			{
 				if (!collided && !game_over && !paus) {
 					if (!ikVari) {
-						int si = 2;
+						int nextRank = 2;
 						ikVari = true;
 						level_completed = true;
 						// Clearing playerCar stops the chase camera from following the horse.
@@ -195,36 +195,36 @@ public class CollisionScript : MonoBehaviour {
 						finishParticles.SetActive (true);
 
 						AudioListener.pause = true;
-						// The first unset position flag gives the player's place, and si is the
+						// The first unset position flag gives the player's place, and nextRank is the
 						// next place handed out to the other riders.
 						if (!firstPos) {
 							firstPos = true;
 							myRank = 1;
-							si = 2;
+							nextRank = 2;
 						} else if (!secondPos) {
 							secondPos = true;
 							myRank = 2;
-							si = 3;
+							nextRank = 3;
 						} else if (!thirdPos) {
 							thirdPos = true;
 							myRank = 3;
-							si = 4;
+							nextRank = 4;
 						} else if (!forthPos) {
 							forthPos = true;
 							myRank = 4;
-							si = 5;
+							nextRank = 5;
 						} else if (!fifthPos) {
 							fifthPos = true;
 							myRank = 5;
-							si = 6;
+							nextRank = 6;
 						} else if (!sixthPos) {
 							sixthPos = true;
 							myRank = 6;
-							si = 7;
+							nextRank = 7;
 						} else if (!seventhPos) {
 							seventhPos = true;
 							myRank = 7;
-							si = 8;
+							nextRank = 8;
 						} else if (!eightPos) {
 							eightPos = true;
 							myRank = 8;
@@ -233,12 +233,12 @@ public class CollisionScript : MonoBehaviour {
 						// Example: HorseNumber 3 at rank 1 gives {2,3,1,4,5,6,7,8}. Only entries
 						// still at -1 are filled, in rider order.
 						posNumbers [PlayerPrefs.GetInt ("HorseNumber") - 1] = myRank;
-						if (si <= 8) {
+						if (nextRank <= 8) {
 							for (int i = 0; i < 8; i++) {
 								if (PlayerPrefs.GetInt ("HorseNumber") != (i + 1)) {
 									if (posNumbers [i] == -1) {
-										posNumbers [i] = si;
-										si++;
+										posNumbers [i] = nextRank;
+										nextRank++;
 									}
 								}
 							}
@@ -260,7 +260,7 @@ public class CollisionScript : MonoBehaviour {
 
 		if (other.gameObject.tag == "end") 
 		{
-			if (a == 1 || a == 2 || a == 3 || a == 4 || a == 5|| a == 6|| a == 7 || a == 8 || a == 9 || a == 10 || a == 11 || a == 12)
+			if (level == 1 || level == 2 || level == 3 || level == 4 || level == 5|| level == 6|| level == 7 || level == 8 || level == 9 || level == 10 || level == 11 || level == 12)
 			{
 				if (!collided && !game_over && !paus && !ikVari) {
 					ikVari = true;

@@ -18,7 +18,7 @@ public class LevelsScript2 : MonoBehaviour
     public GameObject[] Levels;
     bool btnLCheck;
     bool btnRCheck;
-    int rightCounter;
+    int pageIndex;
     void Start()
     {
    
@@ -34,16 +34,16 @@ public class LevelsScript2 : MonoBehaviour
         {
             PlayerPrefs.SetInt("levelConditions",1);
         }
-        // rightCounter is the 0-based page index, so levelConditions 3 shows Levels[2] and hides
+        // pageIndex is 0-based, so levelConditions 3 shows Levels[2] and hides
         // Levels[1]. Values outside 1 to 8 leave every page as the scene set it.
         if (PlayerPrefs.GetInt("levelConditions")>=1 && PlayerPrefs.GetInt("levelConditions")<=8)
         {
-            rightCounter = PlayerPrefs.GetInt("levelConditions")-1;
-            print("first"+rightCounter);
-            Levels[rightCounter].SetActive(true);
+            pageIndex = PlayerPrefs.GetInt("levelConditions")-1;
+            print("first"+pageIndex);
+            Levels[pageIndex].SetActive(true);
             if (PlayerPrefs.GetInt("levelConditions") > 1)
             {
-                Levels[rightCounter - 1].SetActive(false);
+                Levels[pageIndex - 1].SetActive(false);
             }
             // Left and Right are disabled on the first and last pages. btnLCheck and btnRCheck
             // mirror that state so the handlers ignore presses.
@@ -74,7 +74,7 @@ public class LevelsScript2 : MonoBehaviour
     }
 
     public AsyncOperation bar;
-    private float x_;
+    private float fillWidth;
     // Update is called once per frame
     void Update()
     {
@@ -123,7 +123,7 @@ public class LevelsScript2 : MonoBehaviour
 
     bool isOk = false;
     /// <summary>
-    /// Grows x_ by 0.002 every 0.01 seconds or more, so 500 steps reach 1.0 after at least 5
+    /// Grows fillWidth by 0.002 every 0.01 seconds or more, so 500 steps reach 1.0 after at least 5
     /// seconds.
     /// </summary>
     IEnumerator BAR_()
@@ -132,9 +132,9 @@ public class LevelsScript2 : MonoBehaviour
         float val = 0.002f;
         for (int i = 0; i < 500; i++)
         {
-            x_ += val;
+            fillWidth += val;
             yield return new WaitForSeconds(time);
-            GameObject.Find("Filling").GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, 0, x_, 1);
+            GameObject.Find("Filling").GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, 0, fillWidth, 1);
         }
     }
     /// <summary>
@@ -143,17 +143,17 @@ public class LevelsScript2 : MonoBehaviour
     /// </summary>
     void leftBtnFunc()
     {
-        if (rightCounter >= 0 && !btnLCheck)
+        if (pageIndex >= 0 && !btnLCheck)
         {
-            rightCounter--;
-            Levels[rightCounter].SetActive(true);
-            Levels[rightCounter + 1].SetActive(false);
-            if (rightCounter == 0)
+            pageIndex--;
+            Levels[pageIndex].SetActive(true);
+            Levels[pageIndex + 1].SetActive(false);
+            if (pageIndex == 0)
             {
                 GameObject.Find("Left").GetComponent<tk2dButton>().enabled = false;
                 btnLCheck = true;
             }
-            if (rightCounter < 7)
+            if (pageIndex < 7)
             {
                 GameObject.Find("Right").GetComponent<tk2dButton>().enabled = true;
                 btnRCheck = false;
@@ -166,17 +166,17 @@ public class LevelsScript2 : MonoBehaviour
     /// </summary>
     void rightBtnFunc()
     {
-        if (rightCounter < 8 && !btnRCheck)
+        if (pageIndex < 8 && !btnRCheck)
         {
-            rightCounter++;
-            Levels[rightCounter].SetActive(true);
-            Levels[rightCounter - 1].SetActive(false);
-            if (rightCounter == 7)
+            pageIndex++;
+            Levels[pageIndex].SetActive(true);
+            Levels[pageIndex - 1].SetActive(false);
+            if (pageIndex == 7)
             {
                 GameObject.Find("Right").GetComponent<tk2dButton>().enabled = false;
                 btnRCheck = true;
             }
-            if (rightCounter > 0)
+            if (pageIndex > 0)
             {
                 GameObject.Find("Left").GetComponent<tk2dButton>().enabled = true;
                 btnLCheck = false;

@@ -40,7 +40,7 @@ public class playDerby : MonoBehaviour
 	public GameObject walkSound;
 	public GameObject[] levels_hurdles = new GameObject[10];
 
-	int c;
+	int totalCoins;
 	
 	void Start()
 	{
@@ -142,7 +142,7 @@ public class playDerby : MonoBehaviour
 
 		// The countdown uses Invoke, so the placement below still happens in this frame; at scale
 		// 1 the race starts after 1.5 + 1.5 + 1 + 1 = 5 seconds.
-		Three3 ();
+		Three ();
 		
 		// Every level starts the horse at the same spot; only the finish line moves. Levels
 		// outside 1 to 10 keep the scene's positions.
@@ -273,8 +273,8 @@ public class playDerby : MonoBehaviour
 		}
 
 		// The shown total is the sum of all ten level slots, re-read every frame.
-		c = PlayerPrefs.GetInt("Coins1") + PlayerPrefs.GetInt("Coins2") + PlayerPrefs.GetInt("Coins3") + PlayerPrefs.GetInt("Coins4") + PlayerPrefs.GetInt("Coins5") + PlayerPrefs.GetInt("Coins6") + PlayerPrefs.GetInt("Coins7") + PlayerPrefs.GetInt("Coins8") + PlayerPrefs.GetInt("Coins9") + PlayerPrefs.GetInt("Coins10");
-		coins.text = c.ToString ();
+		totalCoins = PlayerPrefs.GetInt("Coins1") + PlayerPrefs.GetInt("Coins2") + PlayerPrefs.GetInt("Coins3") + PlayerPrefs.GetInt("Coins4") + PlayerPrefs.GetInt("Coins5") + PlayerPrefs.GetInt("Coins6") + PlayerPrefs.GetInt("Coins7") + PlayerPrefs.GetInt("Coins8") + PlayerPrefs.GetInt("Coins9") + PlayerPrefs.GetInt("Coins10");
+		coins.text = totalCoins.ToString ();
 	}
 	
 	/// <summary>
@@ -330,7 +330,7 @@ public class playDerby : MonoBehaviour
 	/// Starts the countdown only once the task screen has slid away.
 	/// </summary>
 	void start_level(){
-		iTween.MoveTo(GameObject.Find("level_task_screen"), iTween.Hash("x",0, "y", 15, "time", 0.7f, "islocal", true, "easetype",iTween.EaseType.linear,"oncomplete","Three3","oncompletetarget",gameObject));
+		iTween.MoveTo(GameObject.Find("level_task_screen"), iTween.Hash("x",0, "y", 15, "time", 0.7f, "islocal", true, "easetype",iTween.EaseType.linear,"oncomplete","Three","oncompletetarget",gameObject));
 	}
 	void StartingCamera()
 	{
@@ -338,24 +338,24 @@ public class playDerby : MonoBehaviour
 		Invoke("StartRace",4);
 	}
 	
-	void Three3()
+	void Three()
 	{
 		three.SetActive(true);
 		m_camera.SetActive(false);
 		startingCam1.SetActive(true);
-		Invoke("Two2",1.5f);
+		Invoke("Two",1.5f);
 	}
 	
-	void Two2()
+	void Two()
 	{
 		three.SetActive(false);
 		two.SetActive(true);
 		startingCam1.SetActive(false);
 		startingCam2.SetActive(true);
-		Invoke("One1",1.5f);
+		Invoke("One",1.5f);
 	}
 	
-	void One1()
+	void One()
 	{
 		two.SetActive(false);
 		one.SetActive(true);
@@ -458,9 +458,9 @@ public class playDerby : MonoBehaviour
 	/// </summary>
 	void next_level(){
 		
-		int bought = PlayerPrefs.GetInt("CurrentLevel");
-		print ("You was playing level" + bought);
-			PlayerPrefs.SetInt ("CurrentLevel", bought + 1);
+		int currentLevel = PlayerPrefs.GetInt("CurrentLevel");
+		print ("You was playing level" + currentLevel);
+			PlayerPrefs.SetInt ("CurrentLevel", currentLevel + 1);
 			
 		Application.LoadLevel("levelselection"); 
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class rings_collect : MonoBehaviour {
 	
 	private bool once = false;
-	private GameObject tmpx;
+	private GameObject nextPoint;
 
 	// Use this for initialization
 	void Start () {
@@ -36,10 +36,10 @@ public class rings_collect : MonoBehaviour {
 			// Rings must be named "point (n)" in collection order. After 2 are collected, "point
 			// (3)" is shown. After the last one, nothing is found.
 			if( GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel")).transform.FindChild("point (" + (GameManager.Instance.rings_collected + 1) + ")")){
-				tmpx = GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel")).transform.FindChild("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
+				nextPoint = GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel")).transform.FindChild("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
 			}
 				else{
-					tmpx = null;
+					nextPoint = null;
 				}
 			
 			}
@@ -48,16 +48,16 @@ public class rings_collect : MonoBehaviour {
 				
 				// Mode 2 looks under the levelConditions level instead of CurrentLevel.
 				if( GameObject.Find("Level" + PlayerPrefs.GetInt("levelConditions")).transform.FindChild("point (" + (GameManager.Instance.rings_collected + 1) + ")")){
-					tmpx = GameObject.Find("Level" + PlayerPrefs.GetInt("levelConditions")).transform.FindChild("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
+					nextPoint = GameObject.Find("Level" + PlayerPrefs.GetInt("levelConditions")).transform.FindChild("point (" + (GameManager.Instance.rings_collected + 1) + ")").gameObject;
 				}
 				else{
-					tmpx = null;
+					nextPoint = null;
 				}
 				
 			}
 
-			if(tmpx){
-				tmpx.SetActive(true);
+			if(nextPoint){
+				nextPoint.SetActive(true);
 			}
 
 			// Hiding the ring stops it from counting twice.

@@ -17,7 +17,7 @@ public tk2dTextMesh coins ;
 	public GameObject map;
 	public GameObject jumpBtn;
 	bool gameover;
-	bool now;
+	bool jumping;
 
 	void Start()
 	{
@@ -57,7 +57,7 @@ public tk2dTextMesh coins ;
 
 		timer.text = string.Format("{0:00}:{1:00}",fMinutes,fSeconds);
 
-		if(now)
+		if(jumping)
 			car.transform.Translate(Vector3.forward * Time.deltaTime * 10);
 	}
 
@@ -95,10 +95,10 @@ public tk2dTextMesh coins ;
 	/// about 0.57 real seconds. The button stays off until TrueButton.
 	/// </summary>
 	void Jump(){
-		if (now == false) {
+		if (jumping == false) {
 				car.GetComponent<Rigidbody> ().useGravity = false;
 				car.transform.position = new Vector3 (car.transform.position.x, car.transform.position.y + 1.9f, car.transform.position.z);
-				now = true;
+				jumping = true;
 				jumpBtn.GetComponent<tk2dButton>().enabled = false;
 				Time.timeScale = 0.7f;
 				Invoke ("FalseIt", 0.4f);
@@ -108,7 +108,7 @@ public tk2dTextMesh coins ;
 	void FalseIt(){
 		Time.timeScale = 1.3f;
 		car.GetComponent<Rigidbody>().useGravity = true;
-		now = false;
+		jumping = false;
 	}
 	void TrueButton(){
 		jumpBtn.GetComponent<tk2dButton>().enabled = true;
