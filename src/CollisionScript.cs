@@ -291,8 +291,8 @@ public class CollisionScript : MonoBehaviour {
 		iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 8f, "time", 0f, "delay", 0f,"easetype" , iTween.EaseType.linear));
 		iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash( "y", 8f, "time", 0f,"delay",0f,"easetype", iTween.EaseType.linear));
 		iTween.MoveTo(GameObject.Find("Laps Back"), iTween.Hash( "y", 8f, "time", 0.1f,"islocal",true,"delay",0f,"easetype", iTween.EaseType.linear));
-		(GameObject.Find("Gas").GetComponent<RectTransform>()).localScale = Vector3.zero;
-		(GameObject.Find("Brake").GetComponent<RectTransform>()).localScale = Vector3.zero;
+		GameObject.Find("Gas").GetComponent<RectTransform>().localScale = Vector3.zero;
+		GameObject.Find("Brake").GetComponent<RectTransform>().localScale = Vector3.zero;
 		GameObject.Find("Right").GetComponent<Image>().color =  new Color(1, 1, 1, 0);
 		GameObject.Find("Left").GetComponent<Image>().color = new Color(1, 1, 1, 0);
 		if (PlayerPrefs.GetInt ("Mode") == 1) {
@@ -306,8 +306,8 @@ public class CollisionScript : MonoBehaviour {
 		iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("x",0f,"y", 2.1f, "z", 3.5f,"time", 0.1f, "islocal",true, "delay", 0f,"easetype" , iTween.EaseType.linear));
 		iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash( "x", 3.34f, "y", 1.37f, "z", 3.5f,"time", 0.1f, "islocal",true, "delay",0f,"easetype", iTween.EaseType.linear));
 		iTween.MoveTo(GameObject.Find("Laps Back"), iTween.Hash("x", -3.59f, "y", 0.42f, "z", 3.5f, "time", 0.1f, "islocal",true, "delay",0f,"easetype", iTween.EaseType.linear));
-		(GameObject.Find("Gas").GetComponent<RectTransform>()).localScale = Vector3.one;
-		(GameObject.Find("Brake").GetComponent<RectTransform>()).localScale = Vector3.one;
+		GameObject.Find("Gas").GetComponent<RectTransform>().localScale = Vector3.one;
+		GameObject.Find("Brake").GetComponent<RectTransform>().localScale = Vector3.one;
 		GameObject.Find("Right").GetComponent<Image>().color =  new Color(1f, 1f, 1f, 1f);
 		GameObject.Find("Left").GetComponent<Image>().color =  new Color(1f, 1f, 1f, 1f);
 		if (PlayerPrefs.GetInt ("Mode") == 1) {
@@ -420,8 +420,8 @@ public class CollisionScript : MonoBehaviour {
 		{
 			earnedCoins2.text = totalCoins.ToString ();
 			// Example: CurrentLevel 3 needs 42, so 30 coins leaves 12 to collect.
-			int remainingGems = CoinsLvl [PlayerPrefs.GetInt ("CurrentLevel") - 1] - totalCoins;
-			remainingCoins.text = remainingGems.ToString ();
+			int coinsLeft = CoinsLvl [PlayerPrefs.GetInt ("CurrentLevel") - 1] - totalCoins;
+			remainingCoins.text = coinsLeft.ToString ();
 			iTween.MoveTo(GameObject.Find("LessCoinScreen"), iTween.Hash("y", 0f, "time", 0.5f,"delay", 0.5f,"easetype", iTween.EaseType.linear, "oncomplete","chartAdd","oncompletetarget",this.gameObject));
 		}
 	}

@@ -13,7 +13,7 @@ public class checkDistance : MonoBehaviour {
 	private float increse;
 	private float increse2;
 	private float xDist;
-	private float zDist;
+	private float distance;
 	private float y_euler;
 
 	public bool once;
@@ -28,11 +28,11 @@ public class checkDistance : MonoBehaviour {
 	void Update () {
 		// Nothing runs until hitAllPoints is set; Start clears it.
 		if(hitAllPoints){
-			zDist = Vector3.Distance(player.transform.position, gameObject.transform.position);
+			distance = Vector3.Distance(player.transform.position, gameObject.transform.position);
 			y_euler = player.transform.eulerAngles.y - gameObject.transform.eulerAngles.y;
 
 			// Distance is never negative, so this only tests being within one unit.
-			if(zDist >= -1F && zDist <= 1F ){
+			if(distance >= -1F && distance <= 1F ){
 				bar.SetActive(true);
 				
 				if(increse < 0.5F) {
